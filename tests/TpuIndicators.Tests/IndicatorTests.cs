@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using DRAVEVIO.Robotics.Paint.TPU;
+using DRAVEVIO.Robotics.Paint.Base;
 using DRAVEVIO.Robotics.Paint.TPU.Controls;
 using DRAVEVIO.Robotics.Paint.TPU.Host;
 using DRAVEVIO.Robotics.Paint.TPU.Indicators;
@@ -85,7 +85,8 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Tests
             this._paint.ActiveMechanicalUnit.ActiveApplicator.Enabled = false;
             AssertOverlays(indicators[0], "OverlayDisabled24");
             this._robot.SetMode(V5Controller.ControllerMode.Auto, new V5Controller.AutoConditionRequest("Close the door"));
-            Assert.Equal("Error", Shown<Base.TpuWndMessageBox>().Controls[0].Controls.OfType<TpuLabel>().First(l => !(l is TpuTextBox)).Text);
+            TpuWndMessageBox messageBox = Shown<TpuWndMessageBox>().Controls.OfType<TpuWndMessageBox>().Single();
+            Assert.Equal("Error", messageBox.Controls.OfType<TpuLabel>().Single(label => label.GetType() == typeof(TpuLabel)).Text);
         }
 
         [Fact]
@@ -159,12 +160,12 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Tests
         {
             Start<TpuCtrlRobotState>();
             this._robot.SetMode(V5Controller.ControllerMode.Auto, new V5Controller.AutoConditionRequest("Close the door"), new V5Controller.AutoConditionRequest("Reset the stop"));
-            Form form = Shown<Base.TpuWndMessageBox>();
-            Assert.Equal("Close the door" + Environment.NewLine + "Reset the stop", form.Controls[0].Controls.OfType<TpuTextBox>().Single().Text);
+            Form form = Shown<TpuWndMessageBox>();
+            Assert.Equal("Close the door" + Environment.NewLine + "Reset the stop", form.Controls.OfType<TpuWndMessageBox>().Single().Controls.OfType<TpuTextBox>().Single().Text);
             form.Close();
-            Assert.Same(form, Shown<Base.TpuWndMessageBox>());
+            Assert.Same(form, Shown<TpuWndMessageBox>());
             this._robot.SetMode(V5Controller.ControllerMode.Auto);
-            Assert.Null(Shown<Base.TpuWndMessageBox>());
+            Assert.Null(Shown<TpuWndMessageBox>());
         }
 
         [Theory]

@@ -3,25 +3,13 @@
 namespace DRAVEVIO.Robotics.Paint.Controller.IRC5.Paint
 {
     /// <summary>
-    /// A unit with a status and an error
+    /// A unit with an error
     /// </summary>
-    public class StatusUnit<TUnit> where TUnit : StatusUnit<TUnit>
+    public class ErrorUnit<TUnit> where TUnit : ErrorUnit<TUnit>
     {
-        private Status _status;
         private bool _error;
 
-        public event Handler<TUnit, Status> StatusChanged;
         public event Handler<TUnit, bool> ErrorChanged;
-
-        public Status Status
-        {
-            get { return this._status; }
-            set
-            {
-                this._status = value;
-                this.StatusChanged?.Invoke((TUnit)this, value);
-            }
-        }
 
         public bool Error
         {
@@ -30,6 +18,26 @@ namespace DRAVEVIO.Robotics.Paint.Controller.IRC5.Paint
             {
                 this._error = value;
                 this.ErrorChanged?.Invoke((TUnit)this, value);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A unit with a status and an error
+    /// </summary>
+    public class StatusUnit<TUnit> : ErrorUnit<TUnit> where TUnit : StatusUnit<TUnit>
+    {
+        private Status _status;
+
+        public event Handler<TUnit, Status> StatusChanged;
+
+        public Status Status
+        {
+            get { return this._status; }
+            set
+            {
+                this._status = value;
+                this.StatusChanged?.Invoke((TUnit)this, value);
             }
         }
     }
@@ -48,13 +56,11 @@ namespace DRAVEVIO.Robotics.Paint.Controller.IRC5.Paint
     {
     }
 
-    public class Applicator
+    public class Applicator : ErrorUnit<Applicator>
     {
         private bool _enabled;
-        private bool _error;
 
         public event Handler<Applicator, bool> EnabledChanged;
-        public event Handler<Applicator, bool> ErrorChanged;
 
         public bool Enabled
         {
@@ -63,16 +69,6 @@ namespace DRAVEVIO.Robotics.Paint.Controller.IRC5.Paint
             {
                 this._enabled = value;
                 this.EnabledChanged?.Invoke(this, value);
-            }
-        }
-
-        public bool Error
-        {
-            get { return this._error; }
-            set
-            {
-                this._error = value;
-                this.ErrorChanged?.Invoke(this, value);
             }
         }
     }
