@@ -20,9 +20,9 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Indicators.Paint
 
         #region protected methods
 
-        protected override void TpuInititalize(ITpuApplication iTpuApplication)
+        protected override void TpuInitialize(ITpuApplication iTpuApplication)
         {
-            base.TpuInititalize(iTpuApplication);
+            base.TpuInitialize(iTpuApplication);
 
             try
             {

@@ -33,9 +33,9 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Indicators.Paint
 
         #endregion
 
-        protected override void TpuInititalize(ITpuApplication iTpuApplication)
+        protected override void TpuInitialize(ITpuApplication iTpuApplication)
         {
-            base.TpuInititalize(iTpuApplication);
+            base.TpuInitialize(iTpuApplication);
 
             try
             {

@@ -132,7 +132,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Indicators.Paint
 
         #region protected virtual methods
 
-        protected virtual void TpuInititalize(ITpuApplication iTpuApplication)
+        protected virtual void TpuInitialize(ITpuApplication iTpuApplication)
         {
             try
             {
@@ -164,7 +164,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Indicators.Paint
 
         void ITpuPlugIn.Initialize(ITpuApplication iTpuApplication)
         {
-            TpuInititalize(iTpuApplication);
+            TpuInitialize(iTpuApplication);
         }
 
         #endregion

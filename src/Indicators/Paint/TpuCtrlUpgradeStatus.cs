@@ -16,9 +16,9 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Indicators.Paint
             this._tpuWndUpgradeDialogue.SetDismissable(false);
         }
 
-        protected override void TpuInititalize(ITpuApplication iTpuApplication)
+        protected override void TpuInitialize(ITpuApplication iTpuApplication)
         {
-            base.TpuInititalize(iTpuApplication);
+            base.TpuInitialize(iTpuApplication);
             try
             {
                 this._resources = this.TpuApplication.LoadResources(this);
