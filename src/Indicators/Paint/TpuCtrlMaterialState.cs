@@ -48,11 +48,6 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Indicators.Paint
             try
             {
                 m_bError = value;
-                V5Paint.Status status = V5Paint.Status.Unknown;
-                if (null != m_PaintController && null != m_PaintController.ActiveMaterialChange)
-                {
-                    status = m_PaintController.ActiveMaterialChange.Status;
-                }
                 this.BeginInvoke(new Handler<V5Paint.Status, bool>(UpdateImage), new object[] { m_PaintController.ActiveMaterialChange.Status, m_bError});
             }
             catch (Exception ex)

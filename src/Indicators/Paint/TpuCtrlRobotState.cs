@@ -25,8 +25,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Indicators.Paint
         #region private methods
         public TpuCtrlRobotState()
         {
-            string messageText = string.Empty;
-            this._tpuWndMessageBox = new TpuWndMessageBox(messageText, messageText);
+            this._tpuWndMessageBox = new TpuWndMessageBox(string.Empty, string.Empty);
             this._tpuWndMessageBox.SetDismissable(false);
             this._tpuWndMessageBox.AutoScroll = false;
         }
@@ -85,11 +84,6 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Indicators.Paint
             try
             {
                 this.m_bError = value;
-
-                if ( null != this.m_PaintController && null != this.m_PaintController.ActiveMechanicalUnit)
-                {
-                    V5Paint.Status status = this.m_PaintController.ActiveMechanicalUnit.Status;
-                }
 
                 this.BeginInvoke(new Handler<V5Paint.Status, bool>(UpdateImage), new object[] { this.m_PaintController.ActiveMechanicalUnit.Status, this.m_bError });
             }
