@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using DRAVEVIO.Robotics.Paint.Logging;
 using DRAVEVIO.Robotics.Paint.TPU.Screens;
 using DRAVEVIO.Robotics.Paint.TPU.Controls;
-using DRAVEVIO.Robotics.Paint.TPU.Indicators;
-using System.Runtime.CompilerServices;
 
 namespace DRAVEVIO.Robotics.Paint.TPU.Indicators
 {

@@ -59,7 +59,6 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Indicators.Paint
                         catch
                         {
                         }
-                        return;
                     }));
                 }
                 else
@@ -76,7 +75,6 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Indicators.Paint
                             catch
                             {
                             }
-                            return;
                         }));
                     }
                     else if (this._resourceDomainRapid.Application == "System Inputs")
@@ -91,7 +89,6 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Indicators.Paint
                             catch
                             {
                             }
-                            return;
                         }));
                     }
                     else
@@ -106,7 +103,6 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Indicators.Paint
                             catch
                             {
                             }
-                            return;
                         }));
                     }
                 }

@@ -1,7 +1,5 @@
 using System;
 using V5Paint = DRAVEVIO.Robotics.Paint.Controller.IRC5.Paint;
-
-using DRAVEVIO.Robotics.Paint.TPU.Indicators.Paint;
 using DRAVEVIO.Robotics.Paint.Logging;
 using System.Drawing;
 using DRAVEVIO.Robotics.Paint.Resources;
